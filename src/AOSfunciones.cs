@@ -19,35 +19,25 @@ namespace SIGA_Print
         /// <param name="nombre">Nombre del archivo incluyendo extension</param>
         public static void OpenFile(byte[] archivo, string nombre)
         {
-            // Any failure (bad name, locked file, no associated program) is swallowed, so the
-            // caller never learns whether the file opened.
-            try
-            {
-                string TempPath = System.IO.Path.GetTempPath();
-                // The name is joined to the user's temp folder and a file of that name already
-                // there is overwritten.
-                nombre = System.IO.Path.Combine(TempPath, nombre);
-                File.WriteAllBytes(nombre, archivo);
-                Process.Start(nombre);
-            }
-            catch { }
+            // Any failure (bad name, locked file, no associated program) throws to the caller.
+            string TempPath = System.IO.Path.GetTempPath();
+            // The name is joined to the user's temp folder and a file of that name already
+            // there is overwritten.
+            nombre = System.IO.Path.Combine(TempPath, nombre);
+            File.WriteAllBytes(nombre, archivo);
+            Process.Start(nombre);
         }
 
         /// <summary>
-        /// Writes the bytes to the temp folder and hands the path to the shell print verb. Errors
-        /// are swallowed, so a null array just prints nothing.
+        /// Writes the bytes to the temp folder and hands the path to the shell print verb. Errors,
+        /// such as a null array or a failed hand-off, throw to the caller.
         /// </summary>
         public static void PrintFile(byte[] archivo, string nombre)
         {
-            try
-            {
-                string TempPath = System.IO.Path.GetTempPath();
-                nombre = System.IO.Path.Combine(TempPath, nombre);
-                File.WriteAllBytes(nombre, archivo);
-                PELBEDORPrint.imprimir(nombre);
-                
-            }
-            catch { }
+            string TempPath = System.IO.Path.GetTempPath();
+            nombre = System.IO.Path.Combine(TempPath, nombre);
+            File.WriteAllBytes(nombre, archivo);
+            PELBEDORPrint.imprimir(nombre);
         }
 
         /// <summary>

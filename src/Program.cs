@@ -20,7 +20,7 @@ namespace SIGA_Print
                         if (rs.HasRows)
                         {
                             // A null or non-binary column leaves file null, and PrintFile then
-                            // fails silently while this still reports success.
+                            // throws, so this reports the error.
                             file =  rs["f_orden_compra"] as byte[];
                         }
                         // Closing the connection also closes the open reader.

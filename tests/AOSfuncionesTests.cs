@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -35,14 +36,15 @@ public class AOSfuncionesTests
     }
 
     [Fact]
-    public void OpenFileAndPrintFileWriteToTempAndSwallowTheShellFailure()
+    public void OpenFileAndPrintFileWriteToTempAndThrowTheShellFailure()
     {
+        // Mono cannot hand a document to the shell, so both fail after the write and say so.
         string nombre = Guid.NewGuid().ToString("N") + ".pdf";
-        AOSfunciones.OpenFile(Bytes, nombre);
+        Assert.Throws<Win32Exception>(() => AOSfunciones.OpenFile(Bytes, nombre));
         Assert.Equal(Bytes, File.ReadAllBytes(Path.Combine(Path.GetTempPath(), nombre)));
 
         nombre = Guid.NewGuid().ToString("N") + ".pdf";
-        AOSfunciones.PrintFile(Bytes, nombre);
+        Assert.Throws<Win32Exception>(() => AOSfunciones.PrintFile(Bytes, nombre));
         Assert.Equal(Bytes, File.ReadAllBytes(Path.Combine(Path.GetTempPath(), nombre)));
     }
 

@@ -24,15 +24,21 @@ public class DatabaseTests
     }
 
     [Fact]
-    public void ProgramPrintsTheStoredOrderOfRequestOne()
+    public void ProgramPrintsTheStoredOrderOfRequestOneOrReportsTheFailure()
     {
         byte[] orden = { 37, 80, 68, 70, 45, 0, 200, 10 };
         conexion.conectar();
         conexion.insert("REPLACE INTO solicitudes_facturas (id, f_orden_compra) VALUES (@param1, @param2)", new object[] { 1, orden });
         conexion.desconectar();
 
-        Assert.Equal("EXCELENTE!", RunProgram());
+        // The order is written, then Mono refuses the shell's Print hand-off, which is reported.
+        Assert.Equal("ERROR: Access denied", RunProgram());
         Assert.Equal(orden, File.ReadAllBytes(Path.Combine(Path.GetTempPath(), "Exito.pdf")));
+
+        conexion.conectar();
+        conexion.insert("UPDATE solicitudes_facturas SET f_orden_compra = NULL WHERE id = 1");
+        conexion.desconectar();
+        Assert.StartsWith("ERROR: Value cannot be null.", RunProgram());
     }
 
     [Fact]
