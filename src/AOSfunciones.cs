@@ -58,20 +58,22 @@ namespace SIGA_Print
             }
             // ShowDialog is modal, so this has to run on a thread that can show Windows Forms
             // dialogs.
-            SaveFileDialog file = new SaveFileDialog();
-            file.Title = "Guardar Archivo";
-            file.Filter = "Archivo|*." + ext;
-            file.FileName = nombre;
-            if (file.ShowDialog() == DialogResult.OK)
+            using (SaveFileDialog file = new SaveFileDialog())
             {
-                // Returns true only after the write; an exception from WriteAllBytes reaches the
-                // caller instead of becoming false.
-                File.WriteAllBytes(file.FileName, archivo);
-                return true;
-            }
-            else
-            {
-                return false;
+                file.Title = "Guardar Archivo";
+                file.Filter = "Archivo|*." + ext;
+                file.FileName = nombre;
+                if (file.ShowDialog() == DialogResult.OK)
+                {
+                    // Returns true only after the write; an exception from WriteAllBytes reaches
+                    // the caller instead of becoming false.
+                    File.WriteAllBytes(file.FileName, archivo);
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
             }
         }
         /// <summary>

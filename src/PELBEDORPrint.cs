@@ -27,6 +27,7 @@ namespace SIGA_Print
             info.CreateNoWindow = true;
             info.WindowStyle = ProcessWindowStyle.Hidden;
             Process proc = Process.Start(info);
+            proc?.Dispose();
         }
         /// <summary>
         /// Imprime un documento en una impresora predefinida
@@ -43,6 +44,7 @@ namespace SIGA_Print
             info.CreateNoWindow = true;
             info.WindowStyle = ProcessWindowStyle.Hidden;
             Process proc = Process.Start(info);
+            proc?.Dispose();
         }
 
     }
