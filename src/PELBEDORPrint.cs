@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 
@@ -37,8 +38,11 @@ namespace SIGA_Print
         public static void imprimir(string file, string printer)
         {
             // This changes the user's default printer for the whole system and leaves it changed;
-            // the return value is ignored, so an unknown name prints to the previous default.
-            Impresora.SetDefaultPrinter(printer);
+            // an unknown name throws instead of printing to the previous default.
+            if (!Impresora.SetDefaultPrinter(printer))
+            {
+                throw new Win32Exception();
+            }
             ProcessStartInfo info = new ProcessStartInfo(file);
             info.Verb = "Print";
             info.CreateNoWindow = true;
