@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.Remoting.Contexts;
 
 namespace SIGA_Print
 {
