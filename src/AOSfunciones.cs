@@ -19,10 +19,9 @@ namespace SIGA_Print
         public static void OpenFile(byte[] archivo, string nombre)
         {
             // Any failure (bad name, locked file, no associated program) throws to the caller.
-            string TempPath = System.IO.Path.GetTempPath();
             // The name is joined to the user's temp folder and a file of that name already
             // there is overwritten.
-            nombre = System.IO.Path.Combine(TempPath, nombre);
+            nombre = Path.Combine(Path.GetTempPath(), nombre);
             File.WriteAllBytes(nombre, archivo);
             Process.Start(nombre);
         }
@@ -33,8 +32,7 @@ namespace SIGA_Print
         /// </summary>
         public static void PrintFile(byte[] archivo, string nombre)
         {
-            string TempPath = System.IO.Path.GetTempPath();
-            nombre = System.IO.Path.Combine(TempPath, nombre);
+            nombre = Path.Combine(Path.GetTempPath(), nombre);
             File.WriteAllBytes(nombre, archivo);
             PELBEDORPrint.imprimir(nombre);
         }
@@ -103,8 +101,7 @@ namespace SIGA_Print
             {
                 try
                 {
-                    byte[] Archivo = System.IO.File.ReadAllBytes(directory);
-                    return Archivo;
+                    return File.ReadAllBytes(directory);
                 }
                 catch
                 {

@@ -27,8 +27,7 @@ namespace SIGA_Print
             info.Verb = "Print";
             info.CreateNoWindow = true;
             info.WindowStyle = ProcessWindowStyle.Hidden;
-            Process proc = Process.Start(info);
-            proc?.Dispose();
+            Process.Start(info)?.Dispose();
         }
         /// <summary>
         /// Imprime un documento en una impresora predefinida
@@ -47,8 +46,7 @@ namespace SIGA_Print
             info.Verb = "Print";
             info.CreateNoWindow = true;
             info.WindowStyle = ProcessWindowStyle.Hidden;
-            Process proc = Process.Start(info);
-            proc?.Dispose();
+            Process.Start(info)?.Dispose();
         }
 
     }
